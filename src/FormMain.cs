@@ -79,6 +79,8 @@ namespace CheckDiskXPEmbedded
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             formClose = true;
+            // Mono doesn't add the icon to components, so it is hidden here before the display goes.
+            notifyIconSetup.Visible = false;
         }
     }
 }
