@@ -79,7 +79,8 @@ namespace CheckDiskXPEmbedded
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             formClose = true;
-            // Mono doesn't add the icon to components, so it is hidden here before the display goes.
+            // Mono's NotifyIcon doesn't join components, so the form's Dispose misses it; hidden here,
+            // its finalizer no longer reaches the closed display at exit.
             notifyIconSetup.Visible = false;
         }
     }

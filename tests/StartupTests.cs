@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Ini;
 using Xunit;
@@ -106,17 +107,32 @@ namespace CheckDiskXPEmbedded.Tests
             File.WriteAllText(layout.At("startup.ini"), "[settings]\nShowIP=1\n");
             string text = null;
             Rectangle shown = Rectangle.Empty, fallback = Rectangle.Empty;
+            bool sawText = false;
             Layout.RunUI(() =>
             {
                 FormStartUp overlay = new FormStartUp();
                 text = Layout.Field<string>(overlay, "mOutput");
                 overlay.FormClosing += (s, e) => shown = overlay.Bounds;
+                System.Windows.Forms.Timer look = new System.Windows.Forms.Timer { Interval = 5, Enabled = true };
+                look.Tick += (s, e) =>
+                {
+                    using (Bitmap screen = new Bitmap(200, 40))
+                    {
+                        using (Graphics g = Graphics.FromImage(screen))
+                            g.CopyFromScreen(10, 20, 0, 0, screen.Size);
+                        // Letters give many edges along a line through the text's middle; a filled quad gives one.
+                        bool[] lit = Enumerable.Range(0, 200).Select(x => screen.GetPixel(x, 20).R > 127).ToArray();
+                        sawText |= Enumerable.Range(1, 199).Count(x => lit[x] != lit[x - 1]) >= 6;
+                    }
+                };
                 overlay.ShowDialog();
+                look.Dispose();
                 File.WriteAllBytes(layout.At("NewState2.cmd"), new byte[8]);
                 fallback = overlay.ReadSignRect();
             });
             Assert.StartsWith("Version: 1.0.0.0   Pos: 10x20 Size: 200x40   IP: ", text);
             Assert.Equal(new Rectangle(10, 20, 200, 40), shown);
+            Assert.True(sawText);
             Assert.Equal(new Rectangle(0, 0, 96, 48), fallback);
         }
     }
