@@ -69,6 +69,7 @@ namespace CheckDiskXPEmbedded
         {
             FormStartupSetup setup = new FormStartupSetup();
             setup.ShowDialog();
+            setup.Dispose();
         }
 
         private void backupFilesToolStripMenuItem_Click(object sender, EventArgs e)

@@ -202,8 +202,13 @@ namespace CheckDiskXPEmbedded
         /// </summary>
         private void OpenGLRender()
         {
-            GL.ClearColor(System.Drawing.Color.SkyBlue);
-            GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit); // Clear the background to the ClearColor
+            lock (dispLock)
+            {
+                glControlCanvas.MakeCurrent();
+                GL.ClearColor(System.Drawing.Color.SkyBlue);
+                GL.Clear(ClearBufferMask.ColorBufferBit | ClearBufferMask.DepthBufferBit); // Clear the background to the ClearColor
+                glControlCanvas.Context.MakeCurrent(null);
+            }
 
             int outputPosX = glControlCanvas.Width;
             RectangleF textRect = new RectangleF();

@@ -44,10 +44,16 @@ namespace CheckDiskXPEmbedded
                 int i;
                 // Stops at the first try where both steps succeed. Because of &&, Reboot runs only
                 // after debug mode is entered.
-                for (i = 0; i < 5; i++)
-                    if (v2.EnterDebugMode() && v2.Reboot())
-                        break;
-                v2.Close();
+                try
+                {
+                    for (i = 0; i < 5; i++)
+                        if (v2.EnterDebugMode() && v2.Reboot())
+                            break;
+                }
+                finally
+                {
+                    v2.Close();
+                }
                 IniFile iniFile = new IniFile(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "path.ini"));
                 iniFile.IniWriteValue("content", "path", Settings.DataPath);
             }
