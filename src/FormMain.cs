@@ -12,7 +12,7 @@ namespace CheckDiskXPEmbedded
         /// </summary>
         int timeout = 10000;
 
-        Thread chekDiskThread;
+        Thread checkDiskThread;
         bool formClose;
 
         public FormMain()
@@ -22,8 +22,8 @@ namespace CheckDiskXPEmbedded
             this.Visible = false;
             formClose = false;
             // The check runs on its own thread so the tray icon's message loop stays responsive.
-            chekDiskThread = new Thread(checkDisk);
-            chekDiskThread.Start();
+            checkDiskThread = new Thread(checkDisk);
+            checkDiskThread.Start();
 
             
 

@@ -34,7 +34,7 @@ namespace CheckDiskXPEmbedded
         Rectangle mRect;
         bool loaded = false;
 
-        Thread displayTread;
+        Thread displayThread;
         object dispLock=new object();
         bool formClose = false;
 
@@ -194,7 +194,7 @@ namespace CheckDiskXPEmbedded
         }
 
         /// <summary>
-        /// Runs on displayTread. Each pass takes dispLock and the GL context, draws, then releases
+        /// Runs on displayThread. Each pass takes dispLock and the GL context, draws, then releases
         /// the context so Resize on the UI thread can take it. The text starts at the right edge
         /// and moves one pixel per frame, and VSync limits frames to the display refresh. The loop
         /// ends once the text's right end passes the left edge, and formClose then lets the timer
@@ -278,8 +278,8 @@ namespace CheckDiskXPEmbedded
             outputText = new GLText(mOutput, new Font("Tahoma", mRect.Height-3, GraphicsUnit.Pixel), new SolidBrush(System.Drawing.Color.White));
 
             glControlCanvas.Context.MakeCurrent(null); //Release the context.
-            displayTread = new Thread(OpenGLRender);
-            displayTread.Start();
+            displayThread = new Thread(OpenGLRender);
+            displayThread.Start();
 
         }
 
@@ -315,7 +315,7 @@ namespace CheckDiskXPEmbedded
         /// </summary>
         private void FormStartUp_FormClosing(object sender, FormClosingEventArgs e)
         {
-            while (displayTread.IsAlive) 
+            while (displayThread.IsAlive) 
             {
                 System.Threading.Thread.Sleep(100);
             }

@@ -103,7 +103,7 @@ namespace CheckDiskXPEmbedded.Tests
             Thread check = null;
             Layout.RunToTray(() => SoftwareLancher.StartSoftware(layout.Dir), main =>
             {
-                check = Layout.Field<Thread>(main, "chekDiskThread");
+                check = Layout.Field<Thread>(main, "checkDiskThread");
                 Layout.Field<ContextMenuStrip>(main, "contextMenuStrip").Items["exitToolStripMenuItem"].PerformClick();
             });
             Assert.True(check.Join(5000));
