@@ -31,7 +31,7 @@ namespace CheckDiskXPEmbedded
             this.notifyIconSetup.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIconSetup.Icon")));
             this.notifyIconSetup.Text = "VgaSign Monitor";
             this.notifyIconSetup.Visible = true;
-            this.notifyIconSetup.MouseClick += new System.Windows.Forms.MouseEventHandler(this.notifyIcon1_MouseClick);
+            this.notifyIconSetup.MouseClick += new System.Windows.Forms.MouseEventHandler(this.notifyIconSetup_MouseClick);
             // 
             // contextMenuStrip
             // 

@@ -50,7 +50,7 @@ namespace CheckDiskXPEmbedded
 
         }
 
-        private void notifyIcon1_MouseClick(object sender, MouseEventArgs e)
+        private void notifyIconSetup_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {

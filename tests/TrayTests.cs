@@ -19,7 +19,7 @@ namespace CheckDiskXPEmbedded.Tests
             Layout.RunToTray(() => SoftwareLancher.StartSoftware(layout.Dir), main =>
             {
                 ContextMenuStrip menu = Layout.Field<ContextMenuStrip>(main, "contextMenuStrip");
-                MethodInfo click = typeof(FormMain).GetMethod("notifyIcon1_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo click = typeof(FormMain).GetMethod("notifyIconSetup_MouseClick", BindingFlags.NonPublic | BindingFlags.Instance);
                 click.Invoke(main, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
                 leftOpens = menu.Visible;
                 click.Invoke(main, new object[] { null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) });
