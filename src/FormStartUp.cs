@@ -12,12 +12,12 @@ using System.IO;
 
 namespace CheckDiskXPEmbedded
 {
+    /// <summary>
+    /// Borderless topmost overlay placed on the sign rectangle. It scrolls one line of version,
+    /// position and IP text from right to left once, then closes itself.
+    /// </summary>
     public partial class FormStartUp : Form
     {
-        /// <summary>
-        /// Borderless topmost overlay placed on the sign rectangle. It scrolls one line of version,
-        /// position and IP text from right to left once, then closes itself.
-        /// </summary>
         String SignEndDirectory;
         String SignEndFileName = "signend.exe";
         String SignInfoFileName = "signend.ini";
