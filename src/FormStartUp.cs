@@ -135,9 +135,9 @@ namespace CheckDiskXPEmbedded
             try
             {
 
-                String SignInfoFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), SignEndFileName);
+                String SignEndFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), SignEndFileName);
 
-                vinfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(SignInfoFile);
+                vinfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(SignEndFile);
                 info = vinfo.FileVersion.ToString();
             }
             catch (Exception e)
