@@ -120,7 +120,7 @@ namespace CheckDiskXPEmbedded
                     RestoreBackedFiles();
                 }
                 // Listing the folder is the probe itself, so the result is not used.
-                string[] files = Directory.GetFiles(Settings.DataPath);
+                Directory.GetFiles(Settings.DataPath);
   
             }
             catch (IOException ioe)

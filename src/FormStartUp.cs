@@ -131,14 +131,12 @@ namespace CheckDiskXPEmbedded
         public String ReadVgaSignInfo()
         {
             String info = "";
-            System.Diagnostics.FileVersionInfo vinfo;
             try
             {
 
                 String SignEndFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), SignEndFileName);
 
-                vinfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(SignEndFile);
-                info = vinfo.FileVersion.ToString();
+                info = System.Diagnostics.FileVersionInfo.GetVersionInfo(SignEndFile).FileVersion.ToString();
             }
             catch (Exception e)
             {
@@ -152,7 +150,6 @@ namespace CheckDiskXPEmbedded
         /// </summary>
         public String ReadValidIpAddress()
         {
-            string IP="";
             // Get a list of all network interfaces (usually one per network card, dialup, etc.) 
             NetworkInterface[] Interfaces = NetworkInterface.GetAllNetworkInterfaces();
 
@@ -170,14 +167,13 @@ namespace CheckDiskXPEmbedded
                     {
                         if (x.Address.AddressFamily == AddressFamily.InterNetwork)
                         {
-                            IP = x.Address.ToString();
-                            return IP;
+                            return x.Address.ToString();
                         }
                     }
 
                 }
             }
-            return IP;
+            return "";
         }
 
         /// <summary>

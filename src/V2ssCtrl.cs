@@ -29,7 +29,6 @@ namespace CheckDiskXPEmbedded
             this.serialPort.ReadTimeout = 200;
             this.serialPort.WriteTimeout = 200;
 
-            string[] com = SerialPort.GetPortNames();
             this.serialPort.Open();
             
         }
@@ -40,7 +39,6 @@ namespace CheckDiskXPEmbedded
             this.serialPort.ReadTimeout = 200;
             this.serialPort.WriteTimeout = 200;
 
-            string[] com = SerialPort.GetPortNames();
             this.serialPort.Open();
             
         }
