@@ -35,13 +35,13 @@ namespace CheckDiskXPEmbedded
         /// Copies the file into the executable's folder under the same name, overwriting any
         /// earlier copy. Any failure returns false instead of throwing.
         /// </summary>
-        public static bool BackupFile(string str)
+        public static bool BackupFile(string srcFileName)
         {
             bool ret = false;
             try
             {
-                string dstPath= System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), System.IO.Path.GetFileName(str));
-                System.IO.File.Copy(str, dstPath, true);
+                string dstPath= System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), System.IO.Path.GetFileName(srcFileName));
+                System.IO.File.Copy(srcFileName, dstPath, true);
                 ret = true;
             }
             catch (Exception e)

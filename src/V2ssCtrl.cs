@@ -54,8 +54,8 @@ namespace CheckDiskXPEmbedded
                 {
                     if (File.Exists(Settings.LogPath))
                     {
-                        FileInfo ff = new FileInfo(Settings.LogPath);
-                        if (ff.Length > 1000000)
+                        FileInfo logFile = new FileInfo(Settings.LogPath);
+                        if (logFile.Length > 1000000)
                         {
                             String logBakPath = Path.ChangeExtension(Settings.LogPath, "bak");
 
